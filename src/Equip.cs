@@ -16,7 +16,7 @@ public class Equip {
 		Level = level;
 		// mColorList is indexed by quality id minus one, so quality ids start at 1.
 		Name = Language.mColorList[quality.mID - 1] + prefix.mName + equip.mName + "</color>";
-		Type = equip.mType;
+		Type = (int)equip.mType;
 		if (equip.mAtkSpace != null) {
 			AtkSpace = HJRandom.Get((int)equip.mAtkSpace.mMin, (int)equip.mAtkSpace.mMax);
 		} else {
@@ -136,7 +136,7 @@ public class Equip {
 		QualityID = qualityID;
 		Level = level;
 		Name = name;
-		Type = type;
+		Type = (int)type;
 		AtkSpace = atkSpace;
 		AtkMin = atkMin;
 		AtkMax = atkMax;
@@ -160,7 +160,7 @@ public class Equip {
 	public int QualityID {get; private set;}
 	public ObscuredInt Level {get; private set;}
 	public string Name {get; private set;}
-	public EquipType Type {get; private set;}
+	public int Type {get; private set;}
 	public ObscuredInt AtkSpace {get; private set;}
 	public ObscuredInt AtkMin {get; private set;}
 	public ObscuredInt AtkMax {get; private set;}
