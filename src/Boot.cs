@@ -8,6 +8,8 @@ public class Boot : MonoSingleton<Boot>
 {
     //上次存档时间
     public long mLastTime = 0;
+    //网络时间服务器
+    public string mTimeUrl = "http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1";
     public MainLayer mMainLayer;
     public AttLayer mAttLayer;
     public EquipLayer mEquipLayer;
@@ -74,7 +76,7 @@ public class Boot : MonoSingleton<Boot>
 
     IEnumerator GetTimesSave(bool needShow)    
     {
-        WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+        WWW www = new WWW(mTimeUrl);
         yield return www;
         if (www.error != null)
         {
@@ -151,7 +153,7 @@ public class Boot : MonoSingleton<Boot>
 
     IEnumerator CheckOffLineReward(long time)
     {
-        WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
+        WWW www = new WWW(mTimeUrl);
         yield return www;
         if(www.error!=null)
         {
