@@ -59,10 +59,10 @@ public static class MapData
     }
 
     /// <summary>
-    /// Only checks that the id exists, so map ids are expected to be consecutive.
+    /// Whether the map after mapID exists, so map ids are expected to be consecutive.
     /// </summary>
     public static bool HasNextMap(int mapID)
     {
-        return mMaps.ContainsKey(mapID);
+        return mMaps.ContainsKey(mapID + 1);
     }
 }

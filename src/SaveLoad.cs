@@ -66,6 +66,7 @@ public static class SaveLoad
         jsonObject["Name"] = Hero.mName;
         jsonObject["Level"] = (int)Hero.mLevel;
         jsonObject["Rebrith"] = (int)Hero.mRebrith;
+        jsonObject["Endless"] = (int)Hero.mEndless;
         jsonObject["Exp"] = (int)Hero.Exp;
         jsonObject["Money"] = (int)Hero.mMoney;
         jsonObject["ActifactPoint"] = (int)Hero.mActifactPoint;

@@ -48,7 +48,8 @@ public class RuleTests
     public void ClearingTheLastMap_KeepsTheHeroOnItAndFighting()
     {
         FightBoss(23);
-        Assert.True(Play.Until(() => LastFightLine().StartsWith("发现怪物"), 30));
+        int kills = Task.GetNum(4);
+        Assert.True(Play.Until(() => Task.GetNum(4) > kills, 30));
         Assert.Equal((23, 23, 6, 6), ((int)Hero.mMap, (int)Hero.mMapMax, (int)Hero.mMapLevel, (int)Hero.mMapMaxLevel));
     }
 
