@@ -75,16 +75,10 @@ public static class Program
                 }
                 break;
             case "click":
-                GameObject target = Scene.Find(argument);
-                Button button = target == null ? null : target.GetComponent<Button>();
-                if (button == null || !target.activeInHierarchy)
-                {
-                    Console.WriteLine("no active button at " + argument);
-                    break;
-                }
+                Button button = Shown<Button>(argument);
                 try
                 {
-                    button.onClick.Invoke();
+                    button?.onClick.Invoke();
                 }
                 catch (Exception e)
                 {
@@ -92,14 +86,11 @@ public static class Program
                 }
                 break;
             case "toggle":
-                GameObject toggleObject = Scene.Find(argument);
-                Toggle toggle = toggleObject == null ? null : toggleObject.GetComponent<Toggle>();
-                if (toggle == null || !toggleObject.activeInHierarchy)
+                Toggle toggle = Shown<Toggle>(argument);
+                if (toggle != null)
                 {
-                    Console.WriteLine("no active toggle at " + argument);
-                    break;
+                    toggle.isOn = !toggle.isOn;
                 }
-                toggle.isOn = !toggle.isOn;
                 break;
             case "paste":
                 GUIUtility.systemCopyBuffer = argument;
@@ -119,5 +110,20 @@ public static class Program
                 break;
         }
         return true;
+    }
+
+    /// <summary>
+    /// The component of type T at path if its object is shown; otherwise says there is none.
+    /// </summary>
+    static T Shown<T>(string path) where T : Component
+    {
+        GameObject target = Scene.Find(path);
+        T component = target == null ? null : target.GetComponent<T>();
+        if (component == null || !target.activeInHierarchy)
+        {
+            Console.WriteLine("no active " + typeof(T).Name + " at " + path);
+            return null;
+        }
+        return component;
     }
 }

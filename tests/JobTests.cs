@@ -122,6 +122,12 @@ public class JobTests
         Assert.Equal("售卖获得:3G", Play.Tip());
         Assert.Equal(3, (int)Hero.mMoney);
         Assert.Equal(new[] { worn }, Hero.mEquips);
+
+        Hero.mEquips.Add(better);
+        Hero.mWearEquips[1] = new Equip(13, 1, 1, "铁盔", EquipType.Head, 0, 0, 0, 0, 0, 3, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2);
+        Play.Click(layer.mOnceSellButton);
+        Assert.Equal("售卖获得:1G", Play.Tip());
+        Assert.Equal(new[] { better }, Hero.mEquips);
     }
 
     [Fact]

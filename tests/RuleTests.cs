@@ -10,15 +10,24 @@ public class RuleTests
         return Play.FightText.Substring(Play.FightText.LastIndexOf('\n') + 1);
     }
 
+    /// <summary>
+    /// Starts the normal fight at full HP on a stage that is also the best one reached.
+    /// </summary>
+    static void FightOn(int map, int level)
+    {
+        Hero.HP = Hero.GetHPMax();
+        Hero.mMap = map;
+        Hero.mMapMax = map;
+        Hero.mMapLevel = level;
+        Hero.mMapMaxLevel = level;
+        Play.Boot.mMainLayer.StartFight(FightType.Normal);
+    }
+
     static void FightBoss(int map)
     {
         Play.NewHero();
         Hero.mWearEquips[0] = Play.GodWeapon();
-        Hero.mMap = map;
-        Hero.mMapMax = map;
-        Hero.mMapLevel = 6;
-        Hero.mMapMaxLevel = 6;
-        Play.Boot.mMainLayer.StartFight(FightType.Normal);
+        FightOn(map, 6);
         Assert.True(Play.Until(() => Play.FightText.Contains("战斗胜利"), 30));
     }
 
@@ -57,10 +66,7 @@ public class RuleTests
     public void Defeat_EndsInRecoveryAndCountsADeath()
     {
         Play.NewHero();
-        Hero.mMap = 23;
-        Hero.mMapMax = 23;
-        Hero.mMapLevel = 5;
-        Play.Boot.mMainLayer.StartFight(FightType.Normal);
+        FightOn(23, 5);
         Assert.True(Play.Until(() => Play.FightText.Contains("战斗失败！赶快逃命！"), 30));
         Assert.True(Play.Until(() => LastFightLine().StartsWith("恢复中"), 1));
         Assert.Equal(1, Task.GetNum(5));
@@ -73,11 +79,7 @@ public class RuleTests
     {
         Play.NewHero();
         Hero.mWearEquips[1] = new Equip(13, 1, 1, "铁盔", EquipType.Head, 0, 0, 0, 0, 0, 0, 1000000000, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1);
-        Hero.HP = Hero.GetHPMax();
-        Hero.mMap = 23;
-        Hero.mMapMax = 23;
-        Hero.mMapLevel = 5;
-        Play.Boot.mMainLayer.StartFight(FightType.Normal);
+        FightOn(23, 5);
         Assert.True(Play.Until(() => Play.FightText.Contains("战斗失败！怪物逃跑了！"), 100));
     }
 
