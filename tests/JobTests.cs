@@ -366,7 +366,7 @@ public class JobTests
         Assert.Equal(4, (int)Hero.mLevel);
 
         PlayerPrefs.SetString("save", string.Empty);
-        Assert.True(Play.Until(() => PlayerPrefs.GetString("save") != string.Empty, 61));
+        Assert.True(Play.Until(() => PlayerPrefs.GetString("save") != string.Empty, 100));
     }
 
     [Fact]

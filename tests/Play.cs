@@ -26,7 +26,8 @@ public static class Play
 
     static Play()
     {
-        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid() + ".json");
+        PlayerPrefs.FilePath = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json");
+        File.Delete(PlayerPrefs.FilePath);
         Boot = Scene.Build(Server.Url);
         Engine.Frame(0.1f);
         MainHero hero = Boot.mMainLayer.mMainHero;

@@ -88,11 +88,7 @@ namespace UnityEngine.UI
     {
     }
 
-    public class Selectable : MonoBehaviour
-    {
-    }
-
-    public class Button : Selectable
+    public class Button : MonoBehaviour
     {
         public class ButtonClickedEvent : UnityEvent
         {
@@ -101,7 +97,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Toggle : Selectable
+    public class Toggle : MonoBehaviour
     {
         public class ToggleEvent : UnityEvent<bool>
         {
