@@ -219,6 +219,7 @@ public static class SaveLoad
         {
             Task.SetTask(jsonObject["Task"][i]["id"], jsonObject["Task"][i]["num"]);
         }
+        System.Array.Clear(Hero.mWearEquips, 0, Hero.mWearEquips.Length);
         for (int i = 0; i < jsonObject["WearEquips"].Count; i++)
         {
             Equip equip = LoadEquip(jsonObject["WearEquips"][i]);

@@ -330,6 +330,25 @@ public class JobTests
     }
 
     [Fact]
+    public void Settings_ImportEmptiesTheWornSlotsTheSaveLeavesEmpty()
+    {
+        Play.NewHero();
+        Equip helmet = new Equip(13, 1, 1, "铁盔", EquipType.Head, 0, 0, 0, 0, 0, 3, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0, 2);
+        Hero.mEquips.Add(helmet);
+        Play.Open(menu => menu.mAboutButton);
+        Play.Click(Play.Boot.mSettingLayer.mExportButton);
+        Play.Open(menu => menu.mEquipButton);
+        Play.Click(Assert.Single(Play.Boot.mEquipLayer.mBagParent.GetComponentsInChildren<EquipOffInfo>()).mOnButton);
+        Assert.Same(helmet, Hero.mWearEquips[1]);
+
+        Play.Open(menu => menu.mAboutButton);
+        Play.Click(Play.Boot.mSettingLayer.mImportButton);
+        Assert.Equal("导入存档成功", Play.Tip());
+        Assert.Equal("铁盔", Assert.Single(Hero.mEquips).Name);
+        Assert.All(Hero.mWearEquips, Assert.Null);
+    }
+
+    [Fact]
     public void Save_KeepsTheHeroForTheNextStart()
     {
         Play.NewHero();
