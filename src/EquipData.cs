@@ -85,12 +85,12 @@ public static class EquipData
             Debug.LogError("sumChange <= 0");
             return null;
         }
-        // The range of HJRandom.Get is not shown here. The walk below uses <=, so a roll equal to
-        // a cumulative boundary selects the earlier item.
-        int randomNum = HJRandom.Get(0, sumChange);
+        // The roll runs 1..sumChange and the walk below uses <=, so each item gets as many rolls
+        // as its weight, and an item of weight 0 none.
+        int randomNum = HJRandom.Get(1, sumChange);
         foreach (EquipBase equip in mEquips.Values)
         {
-            // With weights 5 and 3 (sum 8), a roll of 0..5 picks the first item and 6..8 picks the
+            // With weights 5 and 3 (sum 8), a roll of 1..5 picks the first item and 6..8 picks the
             // second.
             if (randomNum <= equip.mChance)
                 return equip;

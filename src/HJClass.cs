@@ -924,12 +924,14 @@ public static class Skill
             int num = mSkills[id];
 
             // mLevelNum holds cumulative copy counts, each being the previous one plus the
-            // matching mLevelCost. A count of 1–10 is level 1, and 11–30 is level 2.
+            // matching mLevelCost. A count of 1–10 is level 1, and 11–30 is level 2; a count of
+            // 5111, the last threshold, keeps the top level.
             for (int i = 0; i < 10; i++)
             {
                 if (num < mLevelNum[i])
                     return i;
             }
+            return SkillData.GetMaxLevel(id);
         }
 
         return 0;
@@ -1108,7 +1110,7 @@ public class Monster
     /// <summary>
     /// 构造函数
     /// </summary>
-    public Monster(string name, int level, int hp, int minAtk, int maxAtk, int def, int crit, int critValue, int atkSpeed, int skillID, int skillLevel)
+    public Monster(string name, int level, long hp, int minAtk, int maxAtk, int def, int crit, int critValue, int atkSpeed, int skillID, int skillLevel)
     {
         // Custom monsters are always given boss prefix and quality, but ItemLucky is not doubled.
         MonsterPrefixBase prefix = MonsterPrefixData.GetPrefixByID(1);
@@ -1117,13 +1119,13 @@ public class Monster
         Name = Language.mColorList[quality.mID - 1] + prefix.mName + name + "</color>";
         Level = level;
         HPMax = (long)Mathf.Ceil(hp / 100.0f * (prefix.mHP + quality.mHP - 100));
-        MinAtk = Mathf.CeilToInt(minAtk * (prefix.mMinAtk + quality.mMinAtk - 100) / 100.0f);
-        MaxAtk = Mathf.CeilToInt(maxAtk * (prefix.mMaxAtk + quality.mMaxAtk - 100) / 100.0f);
+        MinAtk = Mathf.CeilToInt((long)minAtk * (prefix.mMinAtk + quality.mMinAtk - 100) / 100.0f);
+        MaxAtk = Mathf.CeilToInt((long)maxAtk * (prefix.mMaxAtk + quality.mMaxAtk - 100) / 100.0f);
 
         if (MinAtk > MaxAtk)
             MaxAtk = MinAtk;
 
-        Def = Mathf.CeilToInt(def * (prefix.mDef + quality.mDef - 100) / 100.0f);
+        Def = Mathf.CeilToInt((long)def * (prefix.mDef + quality.mDef - 100) / 100.0f);
         Crit = crit + prefix.mCrit + quality.mCrit;
         CritValue = critValue + prefix.mCritValue + quality.mCritValue;
         AtkSpeed = Mathf.CeilToInt(atkSpeed * prefix.mAtkSpeed / 100.0f * quality.mAtkSpeed / 100.0f);

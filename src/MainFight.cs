@@ -567,7 +567,8 @@ public class MainFight : MonoBehaviour
             }
         }
 
-        if (isDizzy)
+        // A monster killed by its bleed, or stunned, does not attack this turn.
+        if (isDizzy || ((long)monster.HP) <= 0)
         {
             return;
         }
@@ -828,7 +829,12 @@ public class MainFight : MonoBehaviour
                     return;
                 }
 
-                // Monster life steal happens only if the fight didn't end above.
+                // A monster killed by counter damage neither steals life nor hits again; life steal
+                // happens only if the fight didn't end above.
+                if (((long)monster.HP) <= 0)
+                {
+                    return;
+                }
                 monster.HP += Mathf.CeilToInt(hurt * vampire / 100f);
             }
             else

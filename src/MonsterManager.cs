@@ -76,7 +76,7 @@ public static class MonsterManager
     public static void CreateEndlessMonster()
     {
         mMonsters.Clear();
-        int hpMax = 50000000 + (int)Hero.mEndless * (int)Hero.mEndless * 1000000;
+        long hpMax = 50000000 + (long)Hero.mEndless * (int)Hero.mEndless * 1000000;
         int atkMin = 500000 + (int)Hero.mEndless * (int)Hero.mEndless * 50000;
         int atkMax = 600000 + (int)Hero.mEndless * (int)Hero.mEndless * 50000;
         // Defence is half the top attack, rounded up: 600,001 attack gives 300,001 defence.

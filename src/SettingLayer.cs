@@ -94,6 +94,10 @@ public class SettingLayer : MonoBehaviour
         {
             Hero.mTrainLevels[i] = 0;
         }
+        for (int i = 0; i < Hero.mArtifactLevels.Length; i++)
+        {
+            Hero.mArtifactLevels[i] = 0;
+        }
         for (int i = 0; i < Hero.mSellSettings.Length; i++)
         {
             Hero.mSellSettings[i] = false;

@@ -74,6 +74,7 @@ public class SkillLayer : MonoBehaviour
 
         //未装备的技能
         StopAllCoroutines();
+        mMainCoroutine = null;
         StartCoroutine(AsyncPropList());
     }
 
@@ -129,7 +130,8 @@ public class SkillLayer : MonoBehaviour
                     break;
                 }
             }
-            if (bContinue)
+            // Once a filter has started, it alone fills the active list.
+            if (bContinue || (id < 1000 && mMainCoroutine != null))
             {
                 continue;
             }

@@ -40,6 +40,22 @@ public class JobTests
         Assert.Equal(2, (int)Hero.mMapMaxLevel);
         Assert.Equal(2, (int)Hero.mMapLevel);
         Assert.Equal("2 / 6", Play.Boot.mMainLayer.mMainHero.mProgress.text);
+
+        // A life-stealing monster killed by counter damage stays dead while another one lives.
+        Play.NewHero(true);
+        HJRandom.Set(3);
+        Assert.True(Play.Until(() => Play.FightText.Contains("发现怪物"), 10));
+        MonsterManager.mMonsters.Clear();
+        MonsterManager.mMonsters.Add(new Monster("甲", 1, 1000, 1, 1, 0, 0, 100, 1500, 13, 1));
+        MonsterManager.mMonsters.Add(new Monster("乙", 1, 1000000000, 1, 1, 0, 0, 100, 1500, 13, 1));
+        MonsterManager.mMonsters[0].HP = 1;
+        Skill.AddSkill(1002);
+        Skill.mVice[0] = 1002;
+        Hero.mWearEquips[0] = Play.GodWeapon();
+        Hero.mBuffs.Add(new Buff { mDizzyLastTimes = 9 });
+        HJRandom.Set(18);
+        Assert.True(Play.Until(() => Play.FightText.Contains("甲</color>受到反伤"), 1));
+        Assert.Equal(0L, (long)MonsterManager.mMonsters[0].HP);
     }
 
     [Fact]
@@ -172,6 +188,7 @@ public class JobTests
         {
             Skill.AddSkill(id);
         }
+        Skill.mSkills[2] = (int)Skill.mLevelNum[9];
         Play.Open(menu => menu.mSkillButton);
         Play.Frames(8);
         SkillLayer layer = Play.Boot.mSkillLayer;
@@ -195,6 +212,7 @@ public class JobTests
         Assert.Equal("技能栏已满", Play.Tip());
         Assert.Equal(rows.Take(4).Select(row => row.mID), Skill.mMain);
         Assert.Equal("重击(1)", layer.mSkillOnInfos[0].mName.text);
+        Assert.Equal("多重射击(9)", layer.mSkillOnInfos[1].mName.text);
 
         Play.Click(layer.mSkillOnInfos[0].mOffButton);
         Assert.Equal(rows.Skip(1).Take(3).Select(row => row.mID).Append(0), Skill.mMain);
@@ -323,9 +341,11 @@ public class JobTests
         Assert.Equal("确认删除存档？（清空所有数据）", popup.mText.text);
         Play.Click(popup.mTwoNoButton);
         Assert.Equal(7, (int)Hero.mLevel);
+        Hero.mArtifactLevels[0] = 1;
         Play.Click(layer.mDelButton);
         Play.Click(popup.mTwoYesButton);
         Assert.Equal(1, (int)Hero.mLevel);
+        Assert.Equal(0, Hero.GetArtifactLevel(ArtifactType.Search));
         Assert.DoesNotContain(true, Hero.mSellSettings);
     }
 
@@ -431,6 +451,11 @@ public class JobTests
         Hero.mEndless = 0;
         SaveLoad.LoadGame();
         Assert.Equal(1, (int)Hero.mEndless);
+
+        Hero.mEndless = 46;
+        Play.Boot.mEndlessLayer.Fight();
+        Assert.True(Play.Until(() => MonsterManager.mMonsters.Any(lord => lord.Name.Contains(Language.mEndlessNames[0])), 10));
+        Assert.All(MonsterManager.mMonsters, lord => Assert.True(lord.HPMax > 6000000000L && lord.MinAtk > 150000000));
     }
 
     [Fact]
