@@ -45,10 +45,10 @@ public class AchievementLayer : MonoBehaviour
         // Destroy takes effect at the end of the frame, so this waits one frame before adding new
         // entries.
         yield return 0;
-        foreach (var item in AchievementData.mAchievements.Keys)
+        foreach (var id in AchievementData.mAchievements.Keys)
         {
-            AchievementBase ach = AchievementData.mAchievements[item];
-            int doneNum = Task.GetNum(item);
+            AchievementBase ach = AchievementData.mAchievements[id];
+            int doneNum = Task.GetNum(id);
             string prefab;
             if (doneNum >= ach.mParm)
             {
@@ -59,8 +59,8 @@ public class AchievementLayer : MonoBehaviour
                 prefab = "1";
             }
             var taskObject = Resources.Load("Prefab/Achievement/AchievementInfo" + prefab, typeof(GameObject)) as GameObject;
-            GameObject item2 = Instantiate(taskObject, mListParent.transform);
-            var info = item2.GetComponent<AchievementInfo>();
+            GameObject infoObject = Instantiate(taskObject, mListParent.transform);
+            var info = infoObject.GetComponent<AchievementInfo>();
             info.SetData(ach, doneNum);
             // Adds one entry per frame so that a long list does not stall a single frame.
             yield return 0;

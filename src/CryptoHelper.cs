@@ -26,8 +26,8 @@ public class CryptoHelper
         rm.Mode = CipherMode.ECB;
         rm.Padding = PaddingMode.PKCS7;
         ICryptoTransform cTransform = rm.CreateDecryptor();
-        byte[] toEncryptArray = Convert.FromBase64String(data);
-        return Encoding.UTF8.GetString(cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length));
+        byte[] toDecryptArray = Convert.FromBase64String(data);
+        return Encoding.UTF8.GetString(cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length));
     }
     public static string AesKey = "YOUR_AES_KEY_16B";
 }

@@ -59,66 +59,66 @@ public class Equip {
 		int qualityCount = quality.mID - 1;
 		// Slots: 0 AddCrit, 1 CritValue, 2 Hit, 3 Dodge, 4 AtkSpeed, 5 Str, 6 Agi, 7 Int, 8 Vit.
 		// Weapon type 3 cannot roll Str, and types other than 0 and 3 cannot roll Int.
-		bool[] boolArr = new bool[9];
-		List<int> idL;
+		bool[] rolled = new bool[9];
+		List<int> openSlots;
 		if (EquipData.GetWeaponType(ID) == 0) {
-			idL = new List<int> {0, 1, 2, 3, 4, 5, 6, 7, 8};
+			openSlots = new List<int> {0, 1, 2, 3, 4, 5, 6, 7, 8};
 		} else if (EquipData.GetWeaponType(ID) == 3) {
-			idL = new List<int> {0, 1, 2, 3, 4, 6, 7, 8};
+			openSlots = new List<int> {0, 1, 2, 3, 4, 6, 7, 8};
 		} else {
-			idL = new List<int> {0, 1, 2, 3, 4, 5, 6, 8};
+			openSlots = new List<int> {0, 1, 2, 3, 4, 5, 6, 8};
 		}
 		// Picks without replacement, so no slot is chosen twice. qualityCount must not exceed the
 		// list size: 9 for type 0, otherwise 8.
 		for (int i = 0; i < qualityCount; i++) {
-			int rand = HJRandom.Get(idL.Count);
-			boolArr[idL[rand]] = true;
-			idL.RemoveAt(rand);
+			int rand = HJRandom.Get(openSlots.Count);
+			rolled[openSlots[rand]] = true;
+			openSlots.RemoveAt(rand);
 		}
 		// A chosen slot still yields 0 if the base equipment has no range for that stat.
-		if (boolArr[0] && equip.mAddCrit != null) {
+		if (rolled[0] && equip.mAddCrit != null) {
 			AddCrit = HJRandom.Get((int)equip.mAddCrit.mMin, (int)equip.mAddCrit.mMax);
 		} else {
 			AddCrit = 0;
 		}
-		if (boolArr[1] && equip.mCritValue != null) {
+		if (rolled[1] && equip.mCritValue != null) {
 			CritValue = HJRandom.Get((int)equip.mCritValue.mMin, (int)equip.mCritValue.mMax);
 		} else {
 			CritValue = 0;
 		}
-		if (boolArr[2] && equip.mHit != null) {
+		if (rolled[2] && equip.mHit != null) {
 			Hit = HJRandom.Get((int)equip.mHit.mMin, (int)equip.mHit.mMax);
 		} else {
 			Hit = 0;
 		}
-		if (boolArr[3] && equip.mDodge != null) {
+		if (rolled[3] && equip.mDodge != null) {
 			Dodge = HJRandom.Get((int)equip.mDodge.mMin, (int)equip.mDodge.mMax);
 		} else {
 			Dodge = 0;
 		}
-		if (boolArr[4] && equip.mAtkSpeed != null) {
+		if (rolled[4] && equip.mAtkSpeed != null) {
 			AtkSpeed = HJRandom.Get((int)equip.mAtkSpeed.mMin, (int)equip.mAtkSpeed.mMax);
 		} else {
 			AtkSpeed = 0;
 		}
-		if (boolArr[5] && equip.mStr != null) {
+		if (rolled[5] && equip.mStr != null) {
 			// Secondary attributes use the mVice multipliers in the same way the main stats use
 			// mMain.
 			Str = HJRandom.Get(Mathf.CeilToInt((int)equip.mStr.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mStr.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
 		} else {
 			Str = 0;
 		}
-		if (boolArr[6] && equip.mAgi != null) {
+		if (rolled[6] && equip.mAgi != null) {
 			Agi = HJRandom.Get(Mathf.CeilToInt((int)equip.mAgi.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mAgi.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
 		} else {
 			Agi = 0;
 		}
-		if (boolArr[7] && equip.mInt != null) {
+		if (rolled[7] && equip.mInt != null) {
 			Int = HJRandom.Get(Mathf.CeilToInt((int)equip.mInt.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mInt.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
 		} else {
 			Int = 0;
 		}
-		if (boolArr[8] && equip.mVit != null) {
+		if (rolled[8] && equip.mVit != null) {
 			Vit = HJRandom.Get(Mathf.CeilToInt((int)equip.mVit.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mVit.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
 		} else {
 			Vit = 0;

@@ -390,27 +390,27 @@ public static class Hero
     public static int GetAtkSpeed()
     {
         // This is the interval of the weapon in slot 0, or 10 when no weapon is worn.
-        int num1 = 10;
+        int interval = 10;
 
         if (mWearEquips[0] != null)
-            num1 = mWearEquips[0].AtkSpace;
+            interval = mWearEquips[0].AtkSpace;
 
-        int num2 = 0;
+        int speedBonus = 0;
 
         for (int i = 0; i < 11; i++)
         {
             if (mWearEquips[i] != null)
-                num2 += mWearEquips[i].AtkSpeed;
+                speedBonus += mWearEquips[i].AtkSpeed;
         }
 
         // The speed bonus is capped at 99, so the factor (100 - bonus) is always at least 1 and
         // the interval stays positive.
-        if (num2 > 99)
-            num2 = 99;
+        if (speedBonus > 99)
+            speedBonus = 99;
 
         // For example, interval 20 with a 30 speed bonus gives 20 × 70 = 1400. GetDPS treats this
         // value as thousandths.
-        return Mathf.CeilToInt(num1 * (100 - num2));
+        return Mathf.CeilToInt(interval * (100 - speedBonus));
     }
 
     /// <summary>

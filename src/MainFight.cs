@@ -76,13 +76,13 @@ public class MainFight : MonoBehaviour
             // Search time is in ms and counts down 100 per 0.1 s step. For example 3000 takes 30
             // steps.
             int searchingTime = Hero.GetSearchTime();
-            bool isFristChange = true;
+            bool isFirstChange = true;
 
             while (searchingTime > 0)
             {
                 searchingTime -= 100;
-                ChangeFightText("寻找怪物中... (" + (searchingTime / 1000f).ToString("f1") + ")", !isFristChange);
-                isFristChange = false;
+                ChangeFightText("寻找怪物中... (" + (searchingTime / 1000f).ToString("f1") + ")", !isFirstChange);
+                isFirstChange = false;
                 yield return new WaitForSeconds(0.1f);
             }
 
@@ -151,14 +151,14 @@ public class MainFight : MonoBehaviour
 
             //治疗
             int recoverTime = Hero.GetRecoverTime();
-            isFristChange = true;
+            isFirstChange = true;
             while (recoverTime > 0)
             {
                 Hero.HP += Mathf.CeilToInt(Hero.GetRecover() * Hero.GetHPMax() / 1000f);
 
                 recoverTime -= 1;
-                ChangeFightText("恢复中... (" + (recoverTime / 10f).ToString("f1") + ")", !isFristChange);
-                isFristChange = false;
+                ChangeFightText("恢复中... (" + (recoverTime / 10f).ToString("f1") + ")", !isFirstChange);
+                isFirstChange = false;
                 yield return new WaitForSeconds(0.1f);
             }
             yield return new WaitForSeconds(0.1f);

@@ -19,25 +19,25 @@ public static class MapData
             if (string.IsNullOrEmpty(line[i]))
                 continue;
             string[] words = line[i].Replace("\r", string.Empty).Split(',');
-            MapBase take = new MapBase();
-            take.mName = words[1];
-            string[] spilts1 = words[2].Split('|');
-            foreach (string str in spilts1)
+            MapBase map = new MapBase();
+            map.mName = words[1];
+            string[] monsterIDs = words[2].Split('|');
+            foreach (string str in monsterIDs)
             {
-                take.mMonsterIDs.Add(int.Parse(str));
+                map.mMonsterIDs.Add(int.Parse(str));
             }
-            string[] spilts2 = words[3].Split('|');
-            foreach (string str in spilts2)
+            string[] bossGroups = words[3].Split('|');
+            foreach (string str in bossGroups)
             {
                 List<int> bossList = new List<int>();
-                string[] spilts3 = str.Split(':');
-                foreach (string str2 in spilts3)
+                string[] bossIDs = str.Split(':');
+                foreach (string id in bossIDs)
                 {
-                    bossList.Add(int.Parse(str2));
+                    bossList.Add(int.Parse(id));
                 }
-                take.mBossIDs.Add(bossList);
+                map.mBossIDs.Add(bossList);
             }
-            mMaps.Add(int.Parse(words[0]), take);
+            mMaps.Add(int.Parse(words[0]), map);
         }
     }
 

@@ -3,18 +3,18 @@ using UnityEngine;
 public class PetManager
 {
     public static readonly PetManager mInstance = new PetManager();
-    private int mFigthPetID;
+    private int mFightPetID;
     public Pet mPet;
 
     public PetManager()
     {
-        mFigthPetID = 0;
+        mFightPetID = 0;
         mPet = new Pet();
     }
 
-    public int CurreFightID()
+    public int CurrentFightID()
     {
-        return mFigthPetID;
+        return mFightPetID;
     }
 
     /// <summary>
@@ -22,6 +22,6 @@ public class PetManager
     /// </summary>
     public bool HasPet()
     {
-        return mFigthPetID != 0;
+        return mFightPetID != 0;
     }
 }

@@ -42,8 +42,8 @@ public class SettingLayer : MonoBehaviour
             return;
         }
         // LoadGame returns -1 on failure; the screen then stays open and shows no message.
-        long num = SaveLoad.LoadGame(GUIUtility.systemCopyBuffer);
-        if (num!=-1)
+        long saveTime = SaveLoad.LoadGame(GUIUtility.systemCopyBuffer);
+        if (saveTime!=-1)
         {
             Tips.Show("导入存档成功");
             MonoSingleton<Boot>.GetInstance().mMainLayer.StartFight(FightType.Normal);

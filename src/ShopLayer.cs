@@ -37,40 +37,40 @@ public class EquipShopInfo : MonoBehaviour
         this.mIndex = index;
         // Tries the equip in its slot to measure DPS and tenacity, then puts the old item back;
         // the restore must always run or the hero would wear a shop item.
-        Equip equip2 = Hero.mWearEquips[(int)equip.Type];
-        int dPS = Hero.GetDPS();
-        int tenacity = Hero.GetTenacity();
+        Equip preWearEquip = Hero.mWearEquips[(int)equip.Type];
+        int preDPS = Hero.GetDPS();
+        int preTenacity = Hero.GetTenacity();
         Hero.mWearEquips[(int)equip.Type] = equip;
-        int dPS2 = Hero.GetDPS();
-        int tenacity2 = Hero.GetTenacity();
-        Hero.mWearEquips[(int)equip.Type] = equip2;
-        string text = this.mEquip.Name;
-        if (dPS2 > dPS)
+        int newDPS = Hero.GetDPS();
+        int newTenacity = Hero.GetTenacity();
+        Hero.mWearEquips[(int)equip.Type] = preWearEquip;
+        string name = this.mEquip.Name;
+        if (newDPS > preDPS)
         {
             // A rise shows as a red plus and a fall as a green minus.
-            text += "<color=#ff0000ff>+</color>";
+            name += "<color=#ff0000ff>+</color>";
         }
-        else if (dPS2 == dPS)
+        else if (newDPS == preDPS)
         {
-            text += "=";
+            name += "=";
         }
         else
         {
-            text += "<color=#00ff00ff>-</color>";
+            name += "<color=#00ff00ff>-</color>";
         }
-        if (tenacity2 > tenacity)
+        if (newTenacity > preTenacity)
         {
-            text += "<color=#ff0000ff>+</color>";
+            name += "<color=#ff0000ff>+</color>";
         }
-        else if (tenacity2 == tenacity)
+        else if (newTenacity == preTenacity)
         {
-            text += "=";
+            name += "=";
         }
         else
         {
-            text += "<color=#00ff00ff>-</color>";
+            name += "<color=#00ff00ff>-</color>";
         }
-        this.mName.text = text;
+        this.mName.text = name;
         this.mPrize.text = GetEquipPrice().ToString();
     }
     void ClickInfo()

@@ -12,42 +12,42 @@ public class SkillData {
 	/// </summary>
 	public static void Init() {
 		mSkills.Clear();
-		TextAsset ta = (TextAsset)Resources.Load("CSV/Skill", typeof(TextAsset));
-		string[] sa = ta.text.Split('\n');
+		TextAsset csvText = (TextAsset)Resources.Load("CSV/Skill", typeof(TextAsset));
+		string[] line = csvText.text.Split('\n');
 		// Row 0 is the header; blank lines, such as the one after a trailing newline, are skipped.
-		for (int i = 1; i < sa.Length; i++) {
-			if (string.IsNullOrEmpty(sa[i])) {
+		for (int i = 1; i < line.Length; i++) {
+			if (string.IsNullOrEmpty(line[i])) {
 				continue;
 			}
-			string[] sa1 = sa[i].Replace("\r", string.Empty).Split(',');
-			List<EffectBase> eL = new List<EffectBase>();
+			string[] words = line[i].Replace("\r", string.Empty).Split(',');
+			List<EffectBase> effects = new List<EffectBase>();
 			// Columns 4 to 12 hold up to three effects as (id, value, round) triples; a blank id
 			// skips that slot, and a blank value or round becomes 0.
 			for (int j = 0; j < 3; j++) {
-				string effID = sa1[j * 3 + 4];
+				string effID = words[j * 3 + 4];
 				if (string.IsNullOrEmpty(effID)) {
 					continue;
 				}
-				string value = sa1[j * 3 + 5];
+				string value = words[j * 3 + 5];
 				if (string.IsNullOrEmpty(value)) {
 					value = "0";
 				}
-				string round = sa1[j * 3 + 6];
+				string round = words[j * 3 + 6];
 				if (string.IsNullOrEmpty(round)) {
 					round = "0";
 				}
-				eL.Add(new EffectBase(int.Parse(effID), int.Parse(value), int.Parse(round)));
+				effects.Add(new EffectBase(int.Parse(effID), int.Parse(value), int.Parse(round)));
 			}
-			SkillBase skB = new SkillBase(int.Parse(sa1[0]), int.Parse(sa1[1]), sa1[2], sa1[3], eL, int.Parse(sa1[13]));
+			SkillBase skill = new SkillBase(int.Parse(words[0]), int.Parse(words[1]), words[2], words[3], effects, int.Parse(words[13]));
 			// Skills are keyed by id, then by level; a repeated (id, level) pair makes
 			// Dictionary.Add throw.
-			Dictionary<int, SkillBase> levelDic = mSkills.TryGet(int.Parse(sa1[0]));
+			Dictionary<int, SkillBase> levelDic = mSkills.TryGet(int.Parse(words[0]));
 			if (levelDic != null) {
-				levelDic.Add(int.Parse(sa1[1]), skB);
+				levelDic.Add(int.Parse(words[1]), skill);
 			} else {
 				levelDic = new Dictionary<int, SkillBase>();
-				levelDic.Add(int.Parse(sa1[1]), skB);
-				mSkills.Add(int.Parse(sa1[0]), levelDic);
+				levelDic.Add(int.Parse(words[1]), skill);
+				mSkills.Add(int.Parse(words[0]), levelDic);
 			}
 		}
 	}
@@ -79,14 +79,14 @@ public class SkillData {
 	/// Offers only skills whose count is still below mLevelNum[9]; returns 0 when none qualify.
 	/// </summary>
 	public static int GetRandomSkill() {
-		List<int> idL = new List<int>();
+		List<int> ids = new List<int>();
 		foreach (int id in mSkills.Keys) {
 			if (Skill.GetCount(id) < (int)Skill.mLevelNum[9]) {
-				idL.Add(id);
+				ids.Add(id);
 			}
 		}
-		if (idL.Count > 0) {
-			return idL[HJRandom.Get(idL.Count)];
+		if (ids.Count > 0) {
+			return ids[HJRandom.Get(ids.Count)];
 		}
 		return 0;
 	}
@@ -99,14 +99,14 @@ public class SkillData {
 		if (isBoss) {
 			return HJRandom.Get(1, 3);
 		}
-		List<int> idL = new List<int>();
+		List<int> ids = new List<int>();
 		foreach (int id in mSkills.Keys) {
 			if (id < 1000) {
-				idL.Add(id);
+				ids.Add(id);
 			}
 		}
-		if (idL.Count > 0) {
-			return idL[HJRandom.Get(idL.Count)];
+		if (ids.Count > 0) {
+			return ids[HJRandom.Get(ids.Count)];
 		}
 		return 0;
 	}
