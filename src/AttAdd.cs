@@ -72,7 +72,7 @@ public class AttAdd : MonoBehaviour
         mVit.text = Hero.GetVit() + "(" + Hero.mVit + ")";
         mInt.text = Hero.GetInt() + "(" + Hero.mInt + ")";
         mPoint.text = Hero.mPoint.ToString();
-        mResetCost.text = ((int)Hero.mLevel * 100) + "G";
+        mResetCost.text = (Hero.mLevel * 100) + "G";
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ public class AttAdd : MonoBehaviour
         }
         else
         {
-            Hero.mMoney = Hero.mMoney - (int)Hero.mLevel * 100;
+            Hero.mMoney = Hero.mMoney - Hero.mLevel * 100;
             // Returns every allocated point to the pool before the stats are zeroed. This order
             // matters, since zeroing first would refund nothing.
             Hero.mPoint = Hero.mPoint + Hero.mStr + Hero.mAgi + Hero.mInt + Hero.mVit;

@@ -27,7 +27,7 @@ public class EndlessLayer : MonoBehaviour
     public void Fight()
     {
         // Endless mode opens only after map 23 is cleared. The hero starts it at full HP.
-        if ((int)Hero.mMapMax < 23)
+        if (Hero.mMapMax < 23)
         {
             Tips.Show("通关黑翼之巢(23)后开启");
             return;

@@ -18,7 +18,7 @@ public class Equip {
 		Name = Language.mColorList[quality.mID - 1] + prefix.mName + equip.mName + "</color>";
 		Type = (int)equip.mType;
 		if (equip.mAtkSpace != null) {
-			AtkSpace = HJRandom.Get((int)equip.mAtkSpace.mMin, (int)equip.mAtkSpace.mMax);
+			AtkSpace = HJRandom.Get(equip.mAtkSpace.mMin, equip.mAtkSpace.mMax);
 		} else {
 			AtkSpace = 0;
 		}
@@ -26,32 +26,32 @@ public class Equip {
 			// Main stats scale by (prefix.mMain + quality.mMain - 100)% of the base, rounded up,
 			// then times Level. For example, base 10, mains 110 and 120 give 130%, which is 13,
 			// and at level 3 that is 39.
-			AtkMin = HJRandom.Get(Mathf.CeilToInt((int)equip.mAtkMin.mMin * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mAtkMin.mMax * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level);
+			AtkMin = HJRandom.Get(Mathf.CeilToInt(equip.mAtkMin.mMin * (prefix.mMain + quality.mMain - 100) / 100f) * Level, Mathf.CeilToInt(equip.mAtkMin.mMax * (prefix.mMain + quality.mMain - 100) / 100f) * Level);
 		} else {
 			AtkMin = 0;
 		}
 		if (equip.mAtkMax != null) {
-			AtkMax = HJRandom.Get(Mathf.CeilToInt((int)equip.mAtkMax.mMin * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mAtkMax.mMax * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level);
+			AtkMax = HJRandom.Get(Mathf.CeilToInt(equip.mAtkMax.mMin * (prefix.mMain + quality.mMain - 100) / 100f) * Level, Mathf.CeilToInt(equip.mAtkMax.mMax * (prefix.mMain + quality.mMain - 100) / 100f) * Level);
 		} else {
 			AtkMax = 0;
 		}
 		if (equip.mCrit != null) {
-			Crit = HJRandom.Get((int)equip.mCrit.mMin, (int)equip.mCrit.mMax);
+			Crit = HJRandom.Get(equip.mCrit.mMin, equip.mCrit.mMax);
 		} else {
 			Crit = 0;
 		}
 		if (equip.mMagic != null) {
-			Magic = HJRandom.Get(Mathf.CeilToInt((int)equip.mMagic.mMin * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mMagic.mMax * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level);
+			Magic = HJRandom.Get(Mathf.CeilToInt(equip.mMagic.mMin * (prefix.mMain + quality.mMain - 100) / 100f) * Level, Mathf.CeilToInt(equip.mMagic.mMax * (prefix.mMain + quality.mMain - 100) / 100f) * Level);
 		} else {
 			Magic = 0;
 		}
 		if (equip.mDef != null) {
-			Def = HJRandom.Get(Mathf.CeilToInt((int)equip.mDef.mMin * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mDef.mMax * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level);
+			Def = HJRandom.Get(Mathf.CeilToInt(equip.mDef.mMin * (prefix.mMain + quality.mMain - 100) / 100f) * Level, Mathf.CeilToInt(equip.mDef.mMax * (prefix.mMain + quality.mMain - 100) / 100f) * Level);
 		} else {
 			Def = 0;
 		}
 		if (equip.mHP != null) {
-			HP = HJRandom.Get(Mathf.CeilToInt((int)equip.mHP.mMin * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mHP.mMax * ((int)prefix.mMain + (int)quality.mMain - 100) / 100f) * (int)Level);
+			HP = HJRandom.Get(Mathf.CeilToInt(equip.mHP.mMin * (prefix.mMain + quality.mMain - 100) / 100f) * Level, Mathf.CeilToInt(equip.mHP.mMax * (prefix.mMain + quality.mMain - 100) / 100f) * Level);
 		} else {
 			HP = 0;
 		}
@@ -77,55 +77,55 @@ public class Equip {
 		}
 		// A chosen slot still yields 0 if the base equipment has no range for that stat.
 		if (rolled[0] && equip.mAddCrit != null) {
-			AddCrit = HJRandom.Get((int)equip.mAddCrit.mMin, (int)equip.mAddCrit.mMax);
+			AddCrit = HJRandom.Get(equip.mAddCrit.mMin, equip.mAddCrit.mMax);
 		} else {
 			AddCrit = 0;
 		}
 		if (rolled[1] && equip.mCritValue != null) {
-			CritValue = HJRandom.Get((int)equip.mCritValue.mMin, (int)equip.mCritValue.mMax);
+			CritValue = HJRandom.Get(equip.mCritValue.mMin, equip.mCritValue.mMax);
 		} else {
 			CritValue = 0;
 		}
 		if (rolled[2] && equip.mHit != null) {
-			Hit = HJRandom.Get((int)equip.mHit.mMin, (int)equip.mHit.mMax);
+			Hit = HJRandom.Get(equip.mHit.mMin, equip.mHit.mMax);
 		} else {
 			Hit = 0;
 		}
 		if (rolled[3] && equip.mDodge != null) {
-			Dodge = HJRandom.Get((int)equip.mDodge.mMin, (int)equip.mDodge.mMax);
+			Dodge = HJRandom.Get(equip.mDodge.mMin, equip.mDodge.mMax);
 		} else {
 			Dodge = 0;
 		}
 		if (rolled[4] && equip.mAtkSpeed != null) {
-			AtkSpeed = HJRandom.Get((int)equip.mAtkSpeed.mMin, (int)equip.mAtkSpeed.mMax);
+			AtkSpeed = HJRandom.Get(equip.mAtkSpeed.mMin, equip.mAtkSpeed.mMax);
 		} else {
 			AtkSpeed = 0;
 		}
 		if (rolled[5] && equip.mStr != null) {
 			// Secondary attributes use the mVice multipliers in the same way the main stats use
 			// mMain.
-			Str = HJRandom.Get(Mathf.CeilToInt((int)equip.mStr.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mStr.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
+			Str = HJRandom.Get(Mathf.CeilToInt(equip.mStr.mMin * (prefix.mVice + quality.mVice - 100) / 100f) * Level, Mathf.CeilToInt(equip.mStr.mMax * (prefix.mVice + quality.mVice - 100) / 100f) * Level);
 		} else {
 			Str = 0;
 		}
 		if (rolled[6] && equip.mAgi != null) {
-			Agi = HJRandom.Get(Mathf.CeilToInt((int)equip.mAgi.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mAgi.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
+			Agi = HJRandom.Get(Mathf.CeilToInt(equip.mAgi.mMin * (prefix.mVice + quality.mVice - 100) / 100f) * Level, Mathf.CeilToInt(equip.mAgi.mMax * (prefix.mVice + quality.mVice - 100) / 100f) * Level);
 		} else {
 			Agi = 0;
 		}
 		if (rolled[7] && equip.mInt != null) {
-			Int = HJRandom.Get(Mathf.CeilToInt((int)equip.mInt.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mInt.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
+			Int = HJRandom.Get(Mathf.CeilToInt(equip.mInt.mMin * (prefix.mVice + quality.mVice - 100) / 100f) * Level, Mathf.CeilToInt(equip.mInt.mMax * (prefix.mVice + quality.mVice - 100) / 100f) * Level);
 		} else {
 			Int = 0;
 		}
 		if (rolled[8] && equip.mVit != null) {
-			Vit = HJRandom.Get(Mathf.CeilToInt((int)equip.mVit.mMin * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level, Mathf.CeilToInt((int)equip.mVit.mMax * ((int)prefix.mVice + (int)quality.mVice - 100) / 100f) * (int)Level);
+			Vit = HJRandom.Get(Mathf.CeilToInt(equip.mVit.mMin * (prefix.mVice + quality.mVice - 100) / 100f) * Level, Mathf.CeilToInt(equip.mVit.mMax * (prefix.mVice + quality.mVice - 100) / 100f) * Level);
 		} else {
 			Vit = 0;
 		}
 		// Price is Level times quality id times the four multipliers as fractions, rounded up. For
 		// example, level 2, quality 3, and all four at 100 give a price of 6.
-		Price = Mathf.CeilToInt((int)Level * quality.mID * (int)prefix.mMain / 100f * (int)quality.mMain / 100f * (int)prefix.mVice / 100f * (int)quality.mVice / 100f);
+		Price = Mathf.CeilToInt(Level * quality.mID * prefix.mMain / 100f * quality.mMain / 100f * prefix.mVice / 100f * quality.mVice / 100f);
 	}
 
 	/// <summary>

@@ -22,15 +22,15 @@ public class EquipBagInfo : MonoBehaviour
         gameObject.SetActive(true);
         // Slots are indexed by equipment type. An empty slot gives null, which hides the left
         // panel.
-        Equip equipLeft = Hero.mWearEquips[(int)equipRight.Type];
+        Equip equipLeft = Hero.mWearEquips[equipRight.Type];
         int dps = Hero.GetDPS();
         int tenacity = Hero.GetTenacity();
-        Hero.mWearEquips[(int)equipRight.Type] = equipRight;
+        Hero.mWearEquips[equipRight.Type] = equipRight;
         int dps_new = Hero.GetDPS();
         int tenacity_new = Hero.GetTenacity();
         // The empty slot (null) is restored as well, so comparing against an empty slot leaves
         // nothing worn.
-        Hero.mWearEquips[(int)equipRight.Type] = equipLeft;
+        Hero.mWearEquips[equipRight.Type] = equipLeft;
         mLeftInfo.SetData(equipLeft);
         mRightInfo.SetData(equipRight, dps_new - dps, tenacity_new - tenacity);
     }

@@ -55,9 +55,9 @@ public class EquipInfo : MonoBehaviour
             mLevel.text = "物品等级:" + equip.Level;
             mAtkSpace.gameObject.SetActive(equip.AtkSpace != 0);
             // The attack interval is stored in tenths of a second: 25 is shown as 2.5s.
-            mAtkSpace.text = "<color=#44cef6ff>攻击间隔:" + ((int)equip.AtkSpace / 10f) + "s</color>";
+            mAtkSpace.text = "<color=#44cef6ff>攻击间隔:" + (equip.AtkSpace / 10f) + "s</color>";
             mAtk.gameObject.SetActive(equip.AtkMin != 0 || equip.AtkMax != 0);
-            mAtk.text = "<color=#44cef6ff>攻击:" + (int)(equip.AtkMin) + "-" + (int)(equip.AtkMax) + "</color>";
+            mAtk.text = "<color=#44cef6ff>攻击:" + equip.AtkMin + "-" + equip.AtkMax + "</color>";
             mMagic.gameObject.SetActive(equip.Magic != 0);
             mMagic.text = "<color=#44cef6ff>法术伤害:" + equip.Magic + "</color>";
             mCrit.gameObject.SetActive(equip.Crit != 0);

@@ -380,8 +380,7 @@ public static class Hero
     {
         // The missing HP percentage is multiplied by 10 and divided by the recovery rate. For
         // example, HP at 50% with recovery 5 gives 50 × 10 / 5 = 100.
-        int num = Mathf.CeilToInt((100f - HP * 100f / GetHPMax()) * 10f / GetRecover());
-        return num;
+        return Mathf.CeilToInt((100f - HP * 100f / GetHPMax()) * 10f / GetRecover());
     }
 
     /// <summary>
@@ -490,7 +489,7 @@ public static class Hero
 
         // DPS is damage per hit divided by the interval in seconds, multiplied by the expected
         // crit gain (crit% × critValue%) and by the hit rate.
-        return Mathf.CeilToInt(dps / (GetAtkSpeed() / (float)1000) * (1 + GetCrit() / (float)100 * GetCritValue() / 100.0f) * GetHit() / 100.0f);
+        return Mathf.CeilToInt(dps / (GetAtkSpeed() / 1000f) * (1 + GetCrit() / 100f * GetCritValue() / 100.0f) * GetHit() / 100.0f);
     }
 
     /// <summary>

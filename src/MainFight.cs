@@ -180,9 +180,8 @@ public class MainFight : MonoBehaviour
             Buff buff = Hero.mBuffs[i];
             if (buff.mBleedLastTimes > 0)
             {
-                // Bleed takes a percent of current HP, so it gets smaller as HP drops. It is cast
-                // to long to avoid int overflow.
-                int value = Mathf.CeilToInt((long)Hero.HP * buff.mBleedHurtPer / 100f);
+                // Bleed takes a percent of current HP, so it gets smaller as HP drops.
+                int value = Mathf.CeilToInt(Hero.HP * buff.mBleedHurtPer / 100f);
                 Hero.HP -= value;
                 ChangeFightText("<color=#FF0000FF>你</color>流血, 受到" + value + "伤害", false);
                 buff.mBleedLastTimes -= 1;
@@ -190,9 +189,6 @@ public class MainFight : MonoBehaviour
                 {
                     Hero.mBuffs.RemoveAt(i);
                     i--;
-                }
-                else
-                {
                 }
             }
             else if (buff.mSilentLastTimes > 0)
@@ -205,9 +201,6 @@ public class MainFight : MonoBehaviour
                     Hero.mBuffs.RemoveAt(i);
                     i--;
                 }
-                else
-                {
-                }
             }
             else if (buff.mDizzyLastTimes > 0)
             {
@@ -218,9 +211,6 @@ public class MainFight : MonoBehaviour
                 {
                     Hero.mBuffs.RemoveAt(i);
                     i--;
-                }
-                else
-                {
                 }
             }
         }
@@ -299,50 +289,50 @@ public class MainFight : MonoBehaviour
                     }
                     else if (effect.mType == EffectType.ModifResult)
                     {
-                        atkResult = (int)effect.mX;
+                        atkResult = effect.mX;
                     }
                     else if (effect.mType == EffectType.ModifAtkNum)
                     {
-                        atkNum = (int)effect.mX;
+                        atkNum = effect.mX;
                     }
                     else if (effect.mType == EffectType.MultipleAttacks)
                     {
-                        atkMulNum = (int)effect.mX;
+                        atkMulNum = effect.mX;
                     }
                     else if (effect.mType == EffectType.Vampire)
                     {
-                        vampire += (int)effect.mX;
+                        vampire += effect.mX;
                     }
                     else if (effect.mType == EffectType.Bleed)
                     {
-                        skillBleedHurtPer = (int)effect.mX;
-                        skillBleedNum = (int)effect.mY;
+                        skillBleedHurtPer = effect.mX;
+                        skillBleedNum = effect.mY;
                     }
                     else if (effect.mType == EffectType.Silent)
                     {
-                        skillSilentLastTimes = (int)effect.mX;
+                        skillSilentLastTimes = effect.mX;
                     }
                     else if (effect.mType == EffectType.AtkUp)
                     {
                         Buff addbuff = new Buff();
-                        addbuff.mAtkUpPer = (int)effect.mX;
-                        addbuff.mAtkUpLastTimes = (int)effect.mY;
+                        addbuff.mAtkUpPer = effect.mX;
+                        addbuff.mAtkUpLastTimes = effect.mY;
                         Hero.mBuffs.Add(addbuff);
                     }
                     else if (effect.mType == EffectType.DefUp)
                     {
                         Buff addbuff = new Buff();
-                        addbuff.mDefUpPer = (int)effect.mX;
-                        addbuff.mDefUpLastTimes = (int)effect.mY;
+                        addbuff.mDefUpPer = effect.mX;
+                        addbuff.mDefUpLastTimes = effect.mY;
                         Hero.mBuffs.Add(addbuff);
                     }
                     else if (effect.mType == EffectType.Dizzy)
                     {
-                        skillDizzyLastTimes = (int)effect.mX;
+                        skillDizzyLastTimes = effect.mX;
                     }
                     else if (effect.mType == EffectType.AddHP)
                     {
-                        addHP = Mathf.CeilToInt(Hero.GetHPMax() * (int)effect.mX / 100f);
+                        addHP = Mathf.CeilToInt(Hero.GetHPMax() * effect.mX / 100f);
                     }
                 }
                 break;
@@ -375,9 +365,6 @@ public class MainFight : MonoBehaviour
                     Hero.mBuffs.RemoveAt(i);
                     i--;
                 }
-                else
-                {
-                }
             }
             else if (buff.mDefUpLastTimes > 0)
             {
@@ -386,9 +373,6 @@ public class MainFight : MonoBehaviour
                 {
                     Hero.mBuffs.RemoveAt(i);
                     i--;
-                }
-                else
-                {
                 }
             }
         }
@@ -402,7 +386,7 @@ public class MainFight : MonoBehaviour
         // Takes up to atkNum live monsters in list order.
         for (int i = 0; i < MonsterManager.mMonsters.Count && monstersAlive.Count < atkNum; i++)
         {
-            if (((long)MonsterManager.mMonsters[i].HP) > 0)
+            if (MonsterManager.mMonsters[i].HP > 0)
             {
                 monstersAlive.Add(MonsterManager.mMonsters[i]);
             }
@@ -420,7 +404,7 @@ public class MainFight : MonoBehaviour
                 Monster monster = monstersAlive[i];
 
                 // A monster killed by an earlier hit in this multi-hit is skipped.
-                if (((long)monster.HP) <= 0)
+                if (monster.HP <= 0)
                 {
                     continue;
                 }
@@ -451,7 +435,7 @@ public class MainFight : MonoBehaviour
 
                     bool isCrit = Hero.IsCrit();
 
-                    int def = (int)monster.Def;
+                    int def = monster.Def;
                     for (int k = 0; k < monster.mBuffs.Count; k++)
                     {
                         Buff buff = monster.mBuffs[k];
@@ -480,7 +464,7 @@ public class MainFight : MonoBehaviour
                     monster.HP -= hurt;
                     // Life steal is a percent of the damage dealt. For example 50 damage with 10
                     // vampire gives ceil(5) = 5.
-                    Hero.HP = (Hero.HP + Mathf.CeilToInt(hurt * vampire / 100f));
+                    Hero.HP = Hero.HP + Mathf.CeilToInt(hurt * vampire / 100f);
                 }
                 else
                 {
@@ -493,7 +477,7 @@ public class MainFight : MonoBehaviour
         bool isDeadAll = true;
         for (int i = 0; i < MonsterManager.mMonsters.Count; i++)
         {
-            if (((long)MonsterManager.mMonsters[i].HP) > 0)
+            if (MonsterManager.mMonsters[i].HP > 0)
             {
                 isDeadAll = false;
                 break;
@@ -510,7 +494,7 @@ public class MainFight : MonoBehaviour
     /// </summary>
     void MonsterAtk(Monster monster)
     {
-        if (((long)monster.HP) <= 0)
+        if (monster.HP <= 0)
         {
             return;
         }
@@ -524,7 +508,7 @@ public class MainFight : MonoBehaviour
             Buff buff = monster.mBuffs[i];
             if (buff.mBleedLastTimes > 0)
             {
-                int value = Mathf.CeilToInt((long)monster.HP * buff.mBleedHurtPer / 100f);
+                int value = Mathf.CeilToInt(monster.HP * buff.mBleedHurtPer / 100f);
                 monster.HP -= value;
                 ChangeFightText(monster.Name + "流血, 受到" + value + "伤害", false);
                 buff.mBleedLastTimes -= 1;
@@ -532,9 +516,6 @@ public class MainFight : MonoBehaviour
                 {
                     monster.mBuffs.RemoveAt(i);
                     i--;
-                }
-                else
-                {
                 }
             }
             else if (buff.mSilentLastTimes > 0)
@@ -547,9 +528,6 @@ public class MainFight : MonoBehaviour
                     monster.mBuffs.RemoveAt(i);
                     i--;
                 }
-                else
-                {
-                }
             }
             else if (buff.mDizzyLastTimes > 0)
             {
@@ -561,14 +539,11 @@ public class MainFight : MonoBehaviour
                     monster.mBuffs.RemoveAt(i);
                     i--;
                 }
-                else
-                {
-                }
             }
         }
 
         // A monster killed by its bleed, or stunned, does not attack this turn.
-        if (isDizzy || ((long)monster.HP) <= 0)
+        if (isDizzy || monster.HP <= 0)
         {
             return;
         }
@@ -588,7 +563,7 @@ public class MainFight : MonoBehaviour
 
         if (!canNotAtk)
         {
-            SkillBase skill = SkillData.GetSkill((int)monster.mSkillID, (int)monster.mSkillLevel);
+            SkillBase skill = SkillData.GetSkill(monster.mSkillID, monster.mSkillLevel);
             if (HJRandom.Get(100) <= skill.mChance)
             {
                 hasSkill = true;
@@ -602,7 +577,7 @@ public class MainFight : MonoBehaviour
                     }
                     else if (effect.mType == EffectType.ModifResult)
                     {
-                        atkResult = (int)effect.mX;
+                        atkResult = effect.mX;
                     }
                     else if (effect.mType == EffectType.ModifAtkNum)
                     {
@@ -611,43 +586,43 @@ public class MainFight : MonoBehaviour
                     }
                     else if (effect.mType == EffectType.MultipleAttacks)
                     {
-                        atkNum = (int)effect.mX;
+                        atkNum = effect.mX;
                     }
                     else if (effect.mType == EffectType.Vampire)
                     {
-                        vampire += (int)effect.mX;
+                        vampire += effect.mX;
                     }
                     else if (effect.mType == EffectType.Bleed)
                     {
-                        skillBleedHurtPer = (int)effect.mX;
-                        skillBleedNum = (int)effect.mY;
+                        skillBleedHurtPer = effect.mX;
+                        skillBleedNum = effect.mY;
                     }
                     else if (effect.mType == EffectType.Silent)
                     {
-                        skillSilentLastTimes = (int)effect.mX;
+                        skillSilentLastTimes = effect.mX;
                     }
                     else if (effect.mType == EffectType.AtkUp)
                     {
                         Buff addbuff = new Buff();
-                        addbuff.mAtkUpPer = (int)effect.mX;
-                        addbuff.mAtkUpLastTimes = (int)effect.mY;
+                        addbuff.mAtkUpPer = effect.mX;
+                        addbuff.mAtkUpLastTimes = effect.mY;
                         monster.mBuffs.Add(addbuff);
                     }
                     else if (effect.mType == EffectType.DefUp)
                     {
                         Buff addbuff = new Buff();
-                        addbuff.mDefUpPer = (int)effect.mX;
-                        addbuff.mDefUpLastTimes = (int)effect.mY;
+                        addbuff.mDefUpPer = effect.mX;
+                        addbuff.mDefUpLastTimes = effect.mY;
                         monster.mBuffs.Add(addbuff);
                     }
                     else if (effect.mType == EffectType.Dizzy)
                     {
-                        skillDizzyLastTimes = (int)effect.mX;
+                        skillDizzyLastTimes = effect.mX;
                     }
                     else if (effect.mType == EffectType.AddHP)
                     {
                         // Casts to long to avoid overflow with large monster HP.
-                        addHP = (long)Mathf.Ceil((long)monster.HPMax / 100f * (int)effect.mX);
+                        addHP = (long)Mathf.Ceil(monster.HPMax / 100f * effect.mX);
                     }
                 }
             }
@@ -675,9 +650,6 @@ public class MainFight : MonoBehaviour
                     monster.mBuffs.RemoveAt(i);
                     i--;
                 }
-                else
-                {
-                }
             }
             else if (buff.mDefUpLastTimes > 0)
             {
@@ -686,9 +658,6 @@ public class MainFight : MonoBehaviour
                 {
                     monster.mBuffs.RemoveAt(i);
                     i--;
-                }
-                else
-                {
                 }
             }
         }
@@ -766,7 +735,7 @@ public class MainFight : MonoBehaviour
                         {
                             if (effect.mType == EffectType.ReduceHurt)
                             {
-                                hurt -= Mathf.CeilToInt(hurt * (int)effect.mX / 100f);
+                                hurt -= Mathf.CeilToInt(hurt * effect.mX / 100f);
                             }
                         }
                     }
@@ -793,7 +762,7 @@ public class MainFight : MonoBehaviour
                         {
                             if (effect.mType == EffectType.CounterAttack)
                             {
-                                int valueA = Mathf.CeilToInt(Hero.GetAtk() * (int)effect.mX / 100f);
+                                int valueA = Mathf.CeilToInt(Hero.GetAtk() * effect.mX / 100f);
                                 if (valueA > 0)
                                 {
                                     monster.HP -= valueA;
@@ -802,7 +771,7 @@ public class MainFight : MonoBehaviour
                             }
                             else if (effect.mType == EffectType.CounterMagic)
                             {
-                                int valueM = Mathf.CeilToInt(Hero.GetMagic() * (int)effect.mX / 100f);
+                                int valueM = Mathf.CeilToInt(Hero.GetMagic() * effect.mX / 100f);
                                 if (valueM > 0)
                                 {
                                     monster.HP -= valueM;
@@ -817,7 +786,7 @@ public class MainFight : MonoBehaviour
                 bool isDeadAll = true;
                 for (int i2 = 0; i2 < MonsterManager.mMonsters.Count; i2++)
                 {
-                    if (((long)MonsterManager.mMonsters[i2].HP) > 0)
+                    if (MonsterManager.mMonsters[i2].HP > 0)
                     {
                         isDeadAll = false;
                         break;
@@ -831,7 +800,7 @@ public class MainFight : MonoBehaviour
 
                 // A monster killed by counter damage neither steals life nor hits again; life steal
                 // happens only if the fight didn't end above.
-                if (((long)monster.HP) <= 0)
+                if (monster.HP <= 0)
                 {
                     return;
                 }

@@ -76,22 +76,18 @@ public static class MonsterManager
     public static void CreateEndlessMonster()
     {
         mMonsters.Clear();
-        long hpMax = 50000000 + (long)Hero.mEndless * (int)Hero.mEndless * 1000000;
-        int atkMin = 500000 + (int)Hero.mEndless * (int)Hero.mEndless * 50000;
-        int atkMax = 600000 + (int)Hero.mEndless * (int)Hero.mEndless * 50000;
+        long hpMax = 50000000 + (long)Hero.mEndless * Hero.mEndless * 1000000;
+        int atkMin = 500000 + Hero.mEndless * Hero.mEndless * 50000;
+        int atkMax = 600000 + Hero.mEndless * Hero.mEndless * 50000;
         // Defence is half the top attack, rounded up: 600,001 attack gives 300,001 defence.
         int def = Mathf.CeilToInt(atkMax / 2f);
         int crit = 50;
         int critValue = 300;
-        int exp = 1500;
-        Monster monster1 = new Monster(Language.mEndlessNames[0], 1, hpMax, atkMin, atkMax, def, crit, critValue, exp,13, 5);
-        Monster monster2 = new Monster(Language.mEndlessNames[1], 1, hpMax, atkMin, atkMax, def, crit, critValue, exp, 20, 5);
-        Monster monster3 = new Monster(Language.mEndlessNames[2], 1, hpMax, atkMin, atkMax, def, crit, critValue, exp, 30, 5);
-        Monster monster4 = new Monster(Language.mEndlessNames[3], 1, hpMax, atkMin, atkMax, def, crit, critValue, exp, 1, 5);
-        mMonsters.Add(monster1);
-        mMonsters.Add(monster2);
-        mMonsters.Add(monster3);
-        mMonsters.Add(monster4);
+        int atkSpeed = 1500;
+        mMonsters.Add(new Monster(Language.mEndlessNames[0], 1, hpMax, atkMin, atkMax, def, crit, critValue, atkSpeed, 13, 5));
+        mMonsters.Add(new Monster(Language.mEndlessNames[1], 1, hpMax, atkMin, atkMax, def, crit, critValue, atkSpeed, 20, 5));
+        mMonsters.Add(new Monster(Language.mEndlessNames[2], 1, hpMax, atkMin, atkMax, def, crit, critValue, atkSpeed, 30, 5));
+        mMonsters.Add(new Monster(Language.mEndlessNames[3], 1, hpMax, atkMin, atkMax, def, crit, critValue, atkSpeed, 1, 5));
     }
 
     /// <summary>
@@ -132,8 +128,8 @@ public static class MonsterManager
             ArtifactBase artifactSkill = ArtifactData.GetArtifact(ArtifactType.SkillDrop, Hero.GetArtifactLevel(ArtifactType.SkillDrop));
             // The drop rate is the monster's luck scaled by the artifact percentage. For example,
             // luck 100 with a parameter of 150 gives a rate of 150.
-            int rateEquip = Mathf.CeilToInt((int)item.ItemLucky * (int)artifactEquip.mParm / 100f);
-            int rateSkill = Mathf.CeilToInt((int)item.ItemLucky * (int)artifactSkill.mParm / 100f);
+            int rateEquip = Mathf.CeilToInt(item.ItemLucky * artifactEquip.mParm / 100f);
+            int rateSkill = Mathf.CeilToInt(item.ItemLucky * artifactSkill.mParm / 100f);
             //掉落装备逻辑
             if (Hero.mEquips.Count < 100)
             {
@@ -178,9 +174,9 @@ public static class MonsterManager
             }
         }
         rewardStr += amountExp + "经验,";
-        Hero.Exp = (int)Hero.Exp + amountExp;
+        Hero.Exp = Hero.Exp + amountExp;
         rewardStr += amountMoney + "G";
-        Hero.mMoney = (int)Hero.mMoney + amountMoney;
+        Hero.mMoney = Hero.mMoney + amountMoney;
         Task.CheckTask(TaskType.Money, amountMoney, true);
         Boot.GetInstance().RefreshMain();
         return rewardStr;

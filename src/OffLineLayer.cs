@@ -93,15 +93,13 @@ public class OffLineLayer : MonoBehaviour {
         Hero.Exp += exp;
         Hero.mMoney += money;
         Task.CheckTask(TaskType.Money, money, true);
-        this.mReward.text = string.Format("离线时间:{0}小时{1}分\n获得经验:{2}\n获得金钱:{3}\n获得{4}件装备\n获得{5}技能碎片", new object[]
-        {
+        this.mReward.text = string.Format("离线时间:{0}小时{1}分\n获得经验:{2}\n获得金钱:{3}\n获得{4}件装备\n获得{5}技能碎片",
             Mathf.FloorToInt(time / 3600000f),
             Mathf.FloorToInt(time / 60000f) % 60,
             exp,
             money,
             equipCount,
-            skillCount
-        });
+            skillCount);
         // Saving right after payout stops the same absence from being rewarded twice.
         SaveLoad.SaveGame(MonoSingleton<Boot>.GetInstance().mLastTime);
         MonoSingleton<Boot>.GetInstance().RefreshMain();

@@ -51,14 +51,12 @@ public class Pet
 
     public int GetHPMax()
     {
-        int hp = mVit * 2 + mLevel;
-        return hp;
+        return mVit * 2 + mLevel;
     }
 
     public int GetMPMax()
     {
-        int mp = mInt * 2 + mLevel;
-        return mp;
+        return mInt * 2 + mLevel;
     }
 
     /// <summary>
@@ -66,7 +64,6 @@ public class Pet
     /// </summary>
     public int GetExpMax()
     {
-        int exp = mLevel * mLevel * 100;
-        return exp;
+        return mLevel * mLevel * 100;
     }
 }

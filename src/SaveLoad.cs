@@ -12,7 +12,7 @@ public static class SaveLoad
             ["QualityID"] = equip.QualityID,
             ["Level"] = (int)equip.Level,
             ["Name"] = equip.Name,
-            ["Type"] = (int)equip.Type,
+            ["Type"] = equip.Type,
             ["AtkSpace"] = (int)equip.AtkSpace,
             ["AtkMin"] = (int)equip.AtkMin,
             ["AtkMax"] = (int)equip.AtkMax,
@@ -35,29 +35,28 @@ public static class SaveLoad
 
     private static Equip LoadEquip(JSONNode json)
     {
-        Equip equip = new Equip((int)json["ID"]
-            , (int)json["QualityID"]
-            , (int)json["Level"]
+        return new Equip(json["ID"]
+            , json["QualityID"]
+            , json["Level"]
             , json["Name"]
             , (EquipType)json["Type"].AsInt
-            , (int)json["AtkSpace"]
-            , (int)json["AtkMin"]
-            , (int)json["AtkMax"]
-            , (int)json["Crit"]
-            , (int)json["Magic"]
-            , (int)json["Def"]
-            , (int)json["HP"]
-            , (int)json["AddCrit"]
-            , (int)json["CritValue"]
-            , (int)json["Hit"]
-            , (int)json["Dodge"]
-            , (int)json["AtkSpeed"]
-            , (int)json["Str"]
-            , (int)json["Agi"]
-            , (int)json["Int"]
-            , (int)json["Vit"]
-            , (int)json["Price"]);
-        return equip;
+            , json["AtkSpace"]
+            , json["AtkMin"]
+            , json["AtkMax"]
+            , json["Crit"]
+            , json["Magic"]
+            , json["Def"]
+            , json["HP"]
+            , json["AddCrit"]
+            , json["CritValue"]
+            , json["Hit"]
+            , json["Dodge"]
+            , json["AtkSpeed"]
+            , json["Str"]
+            , json["Agi"]
+            , json["Int"]
+            , json["Vit"]
+            , json["Price"]);
     }
 
     public static void SaveGame(long saveTime)
@@ -134,8 +133,7 @@ public static class SaveLoad
         jsonObject["Version"] = "1.35";
         jsonObject["SaveTime"] = saveTime;
 
-        string csVal = CryptoHelper.Encrypt(jsonObject.ToString());
-        PlayerPrefs.SetString("save", csVal);
+        PlayerPrefs.SetString("save", CryptoHelper.Encrypt(jsonObject.ToString()));
     }
 
     /// <summary>

@@ -37,13 +37,13 @@ public class EquipShopInfo : MonoBehaviour
         this.mIndex = index;
         // Tries the equip in its slot to measure DPS and tenacity, then puts the old item back;
         // the restore must always run or the hero would wear a shop item.
-        Equip preWearEquip = Hero.mWearEquips[(int)equip.Type];
+        Equip preWearEquip = Hero.mWearEquips[equip.Type];
         int preDPS = Hero.GetDPS();
         int preTenacity = Hero.GetTenacity();
-        Hero.mWearEquips[(int)equip.Type] = equip;
+        Hero.mWearEquips[equip.Type] = equip;
         int newDPS = Hero.GetDPS();
         int newTenacity = Hero.GetTenacity();
-        Hero.mWearEquips[(int)equip.Type] = preWearEquip;
+        Hero.mWearEquips[equip.Type] = preWearEquip;
         string name = this.mEquip.Name;
         if (newDPS > preDPS)
         {
@@ -125,7 +125,7 @@ public class ShopLayer : MonoBehaviour
     int GetRefreshMoney()
     {
         // Restock cost is 20 gold per highest monster level, e.g. level 15 costs 300.
-        return Mathf.CeilToInt((int)(MonsterManager.GetMaxMonsterLevel() * 20));
+        return Mathf.CeilToInt(MonsterManager.GetMaxMonsterLevel() * 20);
     }
     public void Refresh()
     {

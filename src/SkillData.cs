@@ -81,7 +81,7 @@ public class SkillData {
 	public static int GetRandomSkill() {
 		List<int> ids = new List<int>();
 		foreach (int id in mSkills.Keys) {
-			if (Skill.GetCount(id) < (int)Skill.mLevelNum[9]) {
+			if (Skill.GetCount(id) < Skill.mLevelNum[9]) {
 				ids.Add(id);
 			}
 		}

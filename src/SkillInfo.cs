@@ -44,7 +44,7 @@ public class SkillInfo : MonoBehaviour
         mDesc.text = Language.mColorEquipMain + skill.mDesc + Language.mColorEnd;
         // Shows fragments held beyond the threshold of the current level against the cost of the
         // next; level must be at least 1 or both lookups index -1.
-        mNum.text = Language.mColorEquipVice + Language.mSkillPartNum + (int)(Skill.mSkills[id] - (int)Skill.mLevelNum[level - 1]) + "/" + Skill.mLevelCost[level - 1] + Language.mColorEnd;
+        mNum.text = Language.mColorEquipVice + Language.mSkillPartNum + (Skill.mSkills[id] - Skill.mLevelNum[level - 1]) + "/" + Skill.mLevelCost[level - 1] + Language.mColorEnd;
     }
 
     public void Close()
