@@ -72,7 +72,7 @@ public class AttAdd : MonoBehaviour
         mVit.text = Hero.GetVit() + "(" + Hero.mVit + ")";
         mInt.text = Hero.GetInt() + "(" + Hero.mInt + ")";
         mPoint.text = Hero.mPoint.ToString();
-        mResetCost.text = (Hero.mLevel * 100) + "G";
+        mResetCost.text = (Hero.mLevel * HJConst.ResetCost) + "G";
     }
 
     /// <summary>
@@ -118,13 +118,13 @@ public class AttAdd : MonoBehaviour
     private void ClickReset()
     {
         // Resetting costs 100 gold per hero level. Level 25 costs 2500 G.
-        if (Hero.mMoney < Hero.mLevel * 100)
+        if (Hero.mMoney < Hero.mLevel * HJConst.ResetCost)
         {
             Tips.Show("金钱不足");
         }
         else
         {
-            Hero.mMoney = Hero.mMoney - Hero.mLevel * 100;
+            Hero.mMoney = Hero.mMoney - Hero.mLevel * HJConst.ResetCost;
             // Returns every allocated point to the pool before the stats are zeroed. This order
             // matters, since zeroing first would refund nothing.
             Hero.mPoint = Hero.mPoint + Hero.mStr + Hero.mAgi + Hero.mInt + Hero.mVit;

@@ -17,7 +17,7 @@ public class EquipLayer : MonoBehaviour
 
     public EquipWearInfo mEquipWearInfo;
     public EquipBagInfo mEquipBagInfo;
-    public EquipOnInfo[] mEquipOnInfos = new EquipOnInfo[11];
+    public EquipOnInfo[] mEquipOnInfos = new EquipOnInfo[HJConst.MaxWearEquip];
 
     void Start()
     {
@@ -41,13 +41,13 @@ public class EquipLayer : MonoBehaviour
     {
         // Assumes Hero.mWearEquips and mEquipOnInfos both hold at least 11 entries, one per slot
         // index (an item's Type).
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             mEquipOnInfos[i].SetData(Hero.mWearEquips[i], this);
         }
 
         // The "/100" is only a label; nothing here stops the bag going past 100.
-        mBagSpaceText.text = Hero.mEquips.Count.ToString() + "/" + 100;
+        mBagSpaceText.text = Hero.mEquips.Count.ToString() + "/" + HJConst.MaxEquip;
     }
 
     public void Show()

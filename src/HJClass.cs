@@ -110,9 +110,9 @@ public static class Hero
                 // The level is already incremented here, so 25 points are granted from the
                 // level-up that reaches 100 onward.
                 if (mLevel >= 100)
-                    mPoint += 25;
+                    mPoint += HJConst.Level100UpPoint;
                 else
-                    mPoint += 10;
+                    mPoint += HJConst.LevelUpPoint;
 
                 Exp -= GetLastExpMax();
 
@@ -204,12 +204,12 @@ public static class Hero
     /// <summary>
     /// 穿戴装备集合
     /// </summary>
-    public static Equip[] mWearEquips = new Equip[11];
+    public static Equip[] mWearEquips = new Equip[HJConst.MaxWearEquip];
 
     /// <summary>
     /// 商店装备
     /// </summary>
-    public static Equip[] mShopEquips = new Equip[8];
+    public static Equip[] mShopEquips = new Equip[HJConst.MaxShopEquip];
 
     /// <summary>
     /// 获取力量
@@ -218,7 +218,7 @@ public static class Hero
     {
         int num = mStr;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Str;
@@ -234,7 +234,7 @@ public static class Hero
     {
         int num = mAgi;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Agi;
@@ -250,7 +250,7 @@ public static class Hero
     {
         int num = mVit;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Vit;
@@ -266,7 +266,7 @@ public static class Hero
     {
         int num = mInt;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Int;
@@ -286,7 +286,7 @@ public static class Hero
         long num = 10;
 
         // 装备加成
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].HP;
@@ -396,7 +396,7 @@ public static class Hero
 
         int speedBonus = 0;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 speedBonus += mWearEquips[i].AtkSpeed;
@@ -419,7 +419,7 @@ public static class Hero
     {
         int num = 0;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Crit + mWearEquips[i].AddCrit;
@@ -436,7 +436,7 @@ public static class Hero
         // Critical damage starts at 150 and is read as a percentage of normal damage.
         int num = 150;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].CritValue;
@@ -509,7 +509,7 @@ public static class Hero
         // The base is 2, against 5 in GetAtkMax.
         int num = 2;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].AtkMin;
@@ -549,7 +549,7 @@ public static class Hero
     {
         int num = 5;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].AtkMax;
@@ -590,7 +590,7 @@ public static class Hero
     {
         int num = 1;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Def;
@@ -626,7 +626,7 @@ public static class Hero
     {
         int num = 80;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Hit;
@@ -646,7 +646,7 @@ public static class Hero
     {
         int num = 0;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Dodge;
@@ -662,7 +662,7 @@ public static class Hero
     {
         int num = 0;
 
-        for (int i = 0; i < 11; i++)
+        for (int i = 0; i < HJConst.MaxWearEquip; i++)
         {
             if (mWearEquips[i] != null)
                 num += mWearEquips[i].Magic;
@@ -867,12 +867,12 @@ public static class Skill
     /// <summary>
     /// 主动技能
     /// </summary>
-    public static int[] mMain = new int[4];
+    public static int[] mMain = new int[HJConst.MaxWearMainSkill];
 
     /// <summary>
     /// 被动技能
     /// </summary>
-    public static int[] mVice = new int[4];
+    public static int[] mVice = new int[HJConst.MaxWearViceSkill];
 
     /// <summary>
     /// 技能集合

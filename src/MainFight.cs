@@ -135,7 +135,7 @@ public class MainFight : MonoBehaviour
                 timeLine += 100;
                 // After 90 s the fight is called off as a loss, and Endless mode drops back to
                 // Normal.
-                if (timeLine > 90000)
+                if (timeLine > HJConst.MaxFightTimeLine)
                 {
                     ChangeFightText("战斗失败！怪物逃跑了！", false);
                     mFightType = FightType.Normal;

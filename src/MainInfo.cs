@@ -11,10 +11,10 @@ public class MainInfo : MonoBehaviour {
     public Image mImageHeroExp;
     public Text mTextHeroExp;
     public Text mTextHeroName;
-    public GameObject[] mObjectMonsters = new GameObject[5];
-    public Image[] mImageMonstersHP = new Image[5];
-    public Text[] mTextMonstersHP = new Text[5];
-	public Text[] mTextMonstersName = new Text[5];
+    public GameObject[] mObjectMonsters = new GameObject[HJConst.MaxMonster];
+    public Image[] mImageMonstersHP = new Image[HJConst.MaxMonster];
+    public Text[] mTextMonstersHP = new Text[HJConst.MaxMonster];
+	public Text[] mTextMonstersName = new Text[HJConst.MaxMonster];
     float mHeroImageWidth;
     float mAnimationSpeed = 2;
     public GameObject mObjectPet;
@@ -81,7 +81,7 @@ public class MainInfo : MonoBehaviour {
     {
         // Five slots are fixed; monsters past the fifth in the list are not shown, and slots
         // beyond the count are hidden.
-        for (int i=0;i<5;i++)
+        for (int i=0;i<HJConst.MaxMonster;i++)
         {
             bool oldActive = mObjectMonsters[i].activeSelf;
             List<Monster> monsters = MonsterManager.mMonsters;

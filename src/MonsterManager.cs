@@ -131,7 +131,7 @@ public static class MonsterManager
             int rateEquip = Mathf.CeilToInt(item.ItemLucky * artifactEquip.mParm / 100f);
             int rateSkill = Mathf.CeilToInt(item.ItemLucky * artifactSkill.mParm / 100f);
             //掉落装备逻辑
-            if (Hero.mEquips.Count < 100)
+            if (Hero.mEquips.Count < HJConst.MaxEquip)
             {
                 int rateTotal = 15;
                 // The random range starts at rateTempV, so a larger rate narrows it. A rate of 100

@@ -48,7 +48,7 @@ public class OffLineLayer : MonoBehaviour {
             ArtifactBase dropArtifact = ArtifactData.GetArtifact(ArtifactType.OfflineDrop, Hero.GetArtifactLevel(ArtifactType.OfflineDrop));
             ArtifactBase skillArtifact = ArtifactData.GetArtifact(ArtifactType.SkillDrop, Hero.GetArtifactLevel(ArtifactType.SkillDrop));
             // Equip drops stop once the bag holds 100 items.
-            if (Hero.mEquips.Count < 100)
+            if (Hero.mEquips.Count < HJConst.MaxEquip)
             {
                 int equipRange = 15;
                 // Drop odds: with mParm 100 the roll range is 0 to 14 and only 15 hits, about 1 in

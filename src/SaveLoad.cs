@@ -130,7 +130,7 @@ public static class SaveLoad
             jsonObject["AllSkill"][length]["count"] = Skill.mSkills[key];
             length++;
         }
-        jsonObject["Version"] = "1.35";
+        jsonObject["Version"] = Version.VersionNumber;
         jsonObject["SaveTime"] = saveTime;
 
         PlayerPrefs.SetString("save", CryptoHelper.Encrypt(jsonObject.ToString()));

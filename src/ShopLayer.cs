@@ -106,7 +106,7 @@ public class ShopLayer : MonoBehaviour
     public Button mRefreshButton;
     public Text mRefreshCost;
     public EquipBagInfo mEquipBagInfo;
-    public EquipShopInfo[] mEquipShopInfos = new EquipShopInfo[8];
+    public EquipShopInfo[] mEquipShopInfos = new EquipShopInfo[HJConst.MaxShopEquip];
     void Start()
     {
         this.mMaskButton.onClick.AddListener(() =>

@@ -23,7 +23,7 @@ public class SkillLayer : MonoBehaviour
     /// Sized for main slots followed by vice slots; must hold Skill.mMain.Length +
     /// Skill.mVice.Length entries.
     /// </summary>
-    public SkillOnInfo[] mSkillOnInfos = new SkillOnInfo[8];
+    public SkillOnInfo[] mSkillOnInfos = new SkillOnInfo[HJConst.MaxWearMainSkill + HJConst.MaxWearViceSkill];
 
     Coroutine mMainCoroutine;
     
