@@ -51,7 +51,7 @@ public static class MapData
     }
 
     /// <summary>
-    /// Six levels per boss group, e.g. 3 groups give 30... no, 18 levels. A missing map throws.
+    /// Six levels per boss group, e.g. 3 groups give 18 levels. A missing map throws.
     /// </summary>
     public static int GetMaxLevel(int mapID)
     {

@@ -41,7 +41,7 @@ public class SettingLayer : MonoBehaviour
             Tips.Show("导入存档失败，请先复制存档");
             return;
         }
-        // LoadGame returns -1 on failure; the screen then stays open and shows no message.
+        // LoadGame returns -1 on failure and shows its own tip; the screen then stays open.
         long saveTime = SaveLoad.LoadGame(GUIUtility.systemCopyBuffer);
         if (saveTime!=-1)
         {

@@ -92,7 +92,7 @@ public class SkillData {
 	}
 
 	/// <summary>
-	/// Bosses get id 1 or 2 directly, if the upper bound of HJRandom.Get is exclusive; other
+	/// Bosses get id 1, 2 or 3 directly, as HJRandom.Get includes its upper bound; other
 	/// monsters draw from ids under 1000, and get 0 when none exist.
 	/// </summary>
 	public static int GetMonsterSkill(bool isBoss) {
